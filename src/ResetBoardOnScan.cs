@@ -50,9 +50,14 @@ public class ResetBoardOnScan : MonoBehaviour {
 	}
 
 	void ResetBoard (string str) {
+		// A code without "?board=" is ignored, and scanning goes on.
+		if (!str.Contains ("?board=")) {
+			decoder.Reset ();
+			decoder.StartWork ();
+			return;
+		}
 		cg.alpha = 1;
-		// Keeps the text after "?board=" and turns '_' and '-' back into '/' and '+'. A code
-		// without "?board=" throws IndexOutOfRange here.
+		// Keeps the text after "?board=" and turns '_' and '-' back into '/' and '+'.
 		setup.boardHash = str.Split (new string[] { "?board=" }, System.StringSplitOptions.None)[1].Replace ('_', '/').Replace ('-', '+');
 		setup.Reset ();
 		setup.QRScanned ();
