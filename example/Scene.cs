@@ -154,6 +154,7 @@ public class Scene {
 
         sound = Make<SoundEffects>("Sound Effects", 0, 0);
         sound.source = sound.gameObject.AddComponent<AudioSource>();
+        vibrate.sfx = sound;
         sound.click = new AudioClip { name = "click" };
         sound.openSlider = new AudioClip { name = "open" };
         sound.closeSlider = new AudioClip { name = "close" };

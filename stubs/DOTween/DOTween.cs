@@ -20,7 +20,7 @@ namespace DG.Tweening {
         Action<float> step;
         float duration;
         float delay;
-        float elapsed;
+        int ticks;
         int frame;
         bool started;
         bool playing = true;
@@ -57,7 +57,8 @@ namespace DG.Tweening {
 
         internal void Update() {
             if (!playing || Time.frameCount == frame) return;
-            elapsed += Time.deltaTime;
+            ticks++;
+            float elapsed = (float)((double)ticks * Time.deltaTime);
             if (elapsed < delay) return;
             if (!started) begin();
             started = true;
