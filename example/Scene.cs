@@ -104,7 +104,7 @@ public class Scene {
         size.inGameSmall = Art("in-game small");
         size.inGameMedium = Art("in-game medium size");
         size.otherImage = Make<Image>("In-Game Size", -200, 900, ui);
-        size.mediumUnlockCount = 5;
+        size.mediumUnlockCount = 0;
 
         eights = Make<ToggleEights>("Eights", 0, -100, menu);
         eights.GetComponent<Button>().onClick.AddListener(() => eights.ToggleGameMode());

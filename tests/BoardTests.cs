@@ -76,6 +76,7 @@ public class BoardTests : SceneTest {
     public void AWinThatReachesAThresholdUnlocks() {
         PlayerPrefs.SetInt("Purchased", 1);
         PlayerPrefs.SetInt("EasyCount", 4);
+        scene.size.mediumUnlockCount = 5;
         scene.setup.boardHash = Board(1, 1, 1, 0);
         Host.Run(1);
         Assert.False(Tap("Size"));

@@ -25,7 +25,7 @@ public class CameraTests : SceneTest {
         Host.Scroll(1);
         Tap("Zoom Reset");
         Host.Run(0.5f);
-        Assert.Equal((false, true, 2.75f, 1.75f), (panAndZoom.enabled, zoomToFit.enabled, scene.cam.orthographicSize, scene.cam.transform.position.x));
+        Assert.Equal((false, true, 2.75f, 1.75f, -480f), (panAndZoom.enabled, zoomToFit.enabled, scene.cam.orthographicSize, scene.cam.transform.position.x, scene.menuSlide.transform.localPosition.x));
         Host.Run(2);
         Assert.Equal((false, 0, true, false), (ProCamera2DPanAndZoom.zoomed, scene.setup.proCam.CameraTargets.Count, panAndZoom.enabled, zoomToFit.enabled));
     }

@@ -54,6 +54,7 @@ public class MenuTests : SceneTest {
 
     [Fact]
     public void SizeCyclesOnceUnlocked() {
+        scene.size.mediumUnlockCount = 5;
         Host.Run(2);
         Assert.False(Tap("Size"));
         PlayerPrefs.SetInt("EasyCount", 5);

@@ -39,7 +39,8 @@ namespace Com.LuisPedroFonseca.ProCamera2D {
 
     /// <summary>
     /// While enabled, scrolling in shrinks the camera's size; the first step in sets zoomed and raises
-    /// OnZoom. Scrolling out stops at the size saved by Reset, and reaching it raises OnCancelZoom.
+    /// OnZoom. Scrolling out stops at the size saved by Reset, and reaching it raises OnCancelZoom; so
+    /// does turning it off while zoomed.
     /// </summary>
     public class ProCamera2DPanAndZoom : MonoBehaviour {
         public delegate void ZoomAction();
@@ -56,6 +57,10 @@ namespace Com.LuisPedroFonseca.ProCamera2D {
             cam = GetComponent<Camera>();
             zoomed = false;
             Reset();
+        }
+
+        void OnDisable() {
+            if (zoomed && OnCancelZoom != null) OnCancelZoom();
         }
 
         public void Reset() {

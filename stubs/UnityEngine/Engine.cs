@@ -117,7 +117,17 @@ namespace UnityEngine {
     }
 
     public class Behaviour : Component {
-        public bool enabled = true;
+        bool isEnabled = true;
+
+        // Turning an awake behaviour on or off runs its OnEnable or OnDisable, as the engine does.
+        public bool enabled {
+            get { return isEnabled; }
+            set {
+                if (isEnabled == value) return;
+                isEnabled = value;
+                if (this is MonoBehaviour behaviour && behaviour.awake && gameObject.activeSelf) behaviour.Call(value ? "OnEnable" : "OnDisable");
+            }
+        }
     }
 
     public class MonoBehaviour : Behaviour {
