@@ -74,7 +74,7 @@ public class Scene {
         settings.gameBlocker.color = new Color(0, 0, 0, 0.5f);
         settings.melreliaLogo = MakeButton("Logo", 0, 800, () => settings.CloseIfOpen(), ui);
         settings.menuOptions = Make<Image>("Menu Options", 800, 0, ui);
-        settings.menuOptions.rectTransform.rect = new Rect { width = 400, height = 600 };
+        settings.menuOptions.rectTransform.rect = new Rect { height = 600 };
         Transform menu = settings.menuOptions.transform;
         Button menuButton = MakeButton("Menu Button", -480, 900, () => settings.Toggle(), ui);
         menuSlide = menuButton.gameObject.AddComponent<SlideOnZoom>();

@@ -48,7 +48,6 @@ namespace Com.LuisPedroFonseca.ProCamera2D {
         public static event ZoomAction OnCancelZoom;
         public static bool zoomed;
 
-        public float zoomSpeed = 1;
         public float minSize = 1;
         Camera cam;
         float restingSize;
@@ -70,13 +69,13 @@ namespace Com.LuisPedroFonseca.ProCamera2D {
         void Update() {
             float scroll = Input.mouseScrollDelta.y;
             if (scroll > 0) {
-                cam.orthographicSize = Mathf.Max(minSize, cam.orthographicSize - scroll * zoomSpeed);
+                cam.orthographicSize = Mathf.Max(minSize, cam.orthographicSize - scroll);
                 if (!zoomed) {
                     zoomed = true;
                     if (OnZoom != null) OnZoom();
                 }
             } else if (scroll < 0 && cam.orthographicSize < restingSize) {
-                cam.orthographicSize = Mathf.Min(restingSize, cam.orthographicSize - scroll * zoomSpeed);
+                cam.orthographicSize = Mathf.Min(restingSize, cam.orthographicSize - scroll);
                 if (cam.orthographicSize == restingSize && OnCancelZoom != null) OnCancelZoom();
             }
         }

@@ -38,7 +38,6 @@ namespace UnityEngine {
     }
 
     public struct Rect {
-        public float width;
         public float height;
     }
 
