@@ -53,6 +53,11 @@ public class SettingsSlide : MonoBehaviour {
 	}
 
 	public void CloseIfOpen () {
+		// As in Toggle, a running slide is finished first.
+		if (tween != null && tween.IsPlaying()) {
+			tween.Complete ();
+			menuTween.Complete ();
+		}
 		// A positive x means open; this also calls Setup.OptionsClosed, which Toggle does not.
 		if (pos.anchoredPosition3D.x > 0) {
 			SoundEffects.INSTANCE.PlaySlider (false);

@@ -15,7 +15,7 @@ public class SlideIn : MonoBehaviour {
     /// </summary>
     void Awake() {
         yPos = transform.localPosition.y;
-        transform.DOLocalMoveY(yOffPosition, 0);
+        transform.DOLocalMoveY(yOffPosition, 0).Complete();
         Toggle();
     }
 

@@ -92,7 +92,6 @@ public class ZoomReset : MonoBehaviour
 
     void HandleSetup() {
         ResetCamera();
-        StartCoroutine(ReEnable());
     }
 
     /// <summary>

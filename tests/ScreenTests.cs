@@ -24,15 +24,17 @@ public class ScreenTests : SceneTest {
     }
 
     [Fact]
-    public void SlideInTogglesBetweenItsPositions() {
+    public void SlideInSlidesInAtStartThenTogglesBetweenItsPositions() {
+        Host.Run(0.1f);
+        Assert.True(scene.slideIn.transform.localPosition.y < -800f);
         Host.Run(1);
-        Assert.Equal(-1200f, scene.slideIn.transform.localPosition.y);
-        Tap("Slide In");
-        Host.Run(0.5f);
         Assert.Equal(-800f, scene.slideIn.transform.localPosition.y);
         Tap("Slide In");
         Host.Run(0.5f);
         Assert.Equal(-1200f, scene.slideIn.transform.localPosition.y);
+        Tap("Slide In");
+        Host.Run(0.5f);
+        Assert.Equal(-800f, scene.slideIn.transform.localPosition.y);
     }
 
     [Fact]
