@@ -22,7 +22,7 @@ public class SettingsSlide : MonoBehaviour {
 	Tween menuTween;
 	Canvas canvas;
 	float qrYpos;
-	float aboutYpos;
+	float gameSettingsYpos;
 	float tutorialYpos;
 	float settingsYpos;
 	Tween yTween;
@@ -38,7 +38,7 @@ public class SettingsSlide : MonoBehaviour {
 			// Section heights are offsets of one menu height from the start y: QR one above, game
 			// settings one below, tutorial two below, system settings at the start.
 			qrYpos = menuOptions.rectTransform.localPosition.y + menuOptions.GetComponent<RectTransform> ().rect.height;
-			aboutYpos = menuOptions.rectTransform.localPosition.y - menuOptions.GetComponent<RectTransform> ().rect.height;
+			gameSettingsYpos = menuOptions.rectTransform.localPosition.y - menuOptions.GetComponent<RectTransform> ().rect.height;
 			tutorialYpos = menuOptions.rectTransform.localPosition.y - menuOptions.GetComponent<RectTransform> ().rect.height * 2;
 			settingsYpos = menuOptions.rectTransform.localPosition.y;
 
@@ -119,7 +119,7 @@ public class SettingsSlide : MonoBehaviour {
 
 	public void GameSettings () {
 		if (yTween != null && yTween.IsPlaying ()) yTween.Complete ();
-		yTween = menuOptions.rectTransform.DOAnchorPos3DY (aboutYpos, tweenTime);
+		yTween = menuOptions.rectTransform.DOAnchorPos3DY (gameSettingsYpos, tweenTime);
 		systemSettingsButton.interactable = true;
 		tutorialButton.interactable = true;
 		qrButton.interactable = true;
