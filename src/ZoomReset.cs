@@ -49,8 +49,6 @@ public class ZoomReset : MonoBehaviour
 
     void PrepareCam() {
         proCam.RemoveAllCameraTargets(0f);
-
-        proCam.RemoveAllCameraTargets(0f);
         button.interactable = true;
     }
 
