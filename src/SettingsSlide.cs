@@ -24,7 +24,7 @@ public class SettingsSlide : MonoBehaviour {
 	float qrYpos;
 	float gameSettingsYpos;
 	float tutorialYpos;
-	float settingsYpos;
+	float systemSettingsYpos;
 	Tween yTween;
 	// Use this for initialization
 	void Awake () {
@@ -40,7 +40,7 @@ public class SettingsSlide : MonoBehaviour {
 			qrYpos = menuOptions.rectTransform.localPosition.y + menuOptions.GetComponent<RectTransform> ().rect.height;
 			gameSettingsYpos = menuOptions.rectTransform.localPosition.y - menuOptions.GetComponent<RectTransform> ().rect.height;
 			tutorialYpos = menuOptions.rectTransform.localPosition.y - menuOptions.GetComponent<RectTransform> ().rect.height * 2;
-			settingsYpos = menuOptions.rectTransform.localPosition.y;
+			systemSettingsYpos = menuOptions.rectTransform.localPosition.y;
 
 		}
 		gameBlocker.gameObject.SetActive (false);
@@ -137,7 +137,7 @@ public class SettingsSlide : MonoBehaviour {
 
 	public void SystemSettings () {
 		if (yTween != null && yTween.IsPlaying ()) yTween.Complete ();
-		yTween = menuOptions.rectTransform.DOAnchorPos3DY (settingsYpos, tweenTime);
+		yTween = menuOptions.rectTransform.DOAnchorPos3DY (systemSettingsYpos, tweenTime);
 		systemSettingsButton.interactable = false;
 		tutorialButton.interactable = true;
 		qrButton.interactable = true;
